@@ -1,6 +1,7 @@
 // The host's part: takes name=value arguments as the map's variables, has the map script build the
 // map on the engine stand-in, then prints what the stand-in recorded.
 using System;
+using System.Linq;
 
 RMScript map = new RMScript();
 foreach (string arg in args)
@@ -10,7 +11,8 @@ foreach (string arg in args)
 }
 map.Main();
 
-Console.WriteLine("Status: " + map.StatusText);
+Console.WriteLine("Variables: " + string.Join(", ", map.Variables.Select(variable => variable.Key + "=" + variable.Value)));
+Console.WriteLine("Status: " + map.StatusText + (map.SkipBeautify ? " (beautify skipped)" : ""));
 Console.WriteLine("Lighting: " + map.LightingSet);
 foreach (PlayerSlot player in map.Players)
 {
@@ -35,7 +37,8 @@ foreach (string line in map.InfoLines)
 }
 foreach (Trigger trigger in map.Triggers)
 {
-	Console.WriteLine($"Trigger {trigger.Id} {trigger.Name} active={trigger.Active} runImmediately={trigger.RunImmediately} loop={trigger.Loop} priority={trigger.Priority}");
+	Console.WriteLine($"Trigger {trigger.Id} {trigger.Name} active={trigger.Active} runImmediately={trigger.RunImmediately} loop={trigger.Loop} " +
+		$"priority={trigger.Priority} exclusive={trigger.Exclusive} temporary={trigger.Temporary}");
 	trigger.Conditions.ForEach(condition => Console.WriteLine("  if " + condition));
 	trigger.Effects.ForEach(effect => Console.WriteLine("  do " + effect));
 }

@@ -10,11 +10,8 @@ public enum GroupingRotationType
 
 public class Class
 {
-	public readonly string Name;
-
 	public Class(string name)
 	{
-		Name = name;
 	}
 }
 
