@@ -218,9 +218,12 @@ public partial class RMScript : RandomMap
 				TriggerEffect_SetTechStatus(playerId, tech.TechID, 2);
 			}
 		}
-		for (int age = 1; withAge && age <= levels.PlayerAge; age++)
+		if (withAge)
 		{
-			TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId, age), 2);
+			for (int age = 1; age <= levels.PlayerAge; age++)
+			{
+				TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId, age), 2);
+			}
 		}
 	}
 
