@@ -321,13 +321,12 @@ public partial class RMScript : RandomMap{
 				string[] teams = teamsString.Split(','); 
 				if(teams.Length > 0)
 				{
-					foreach(string team in teams)
+					// EnemyTeamID is a comma-separated list of 1-based team numbers, converted
+					// here to 0-based indexes. Example: "1,3" sets up teams 0 and 2. Every entry
+					// is converted first, so a non-numeric one leaves only the fallback set up.
+					int[] teamIndexes = Array.ConvertAll(teams, team => Convert.ToInt32(team)-1);
+					foreach(int teamIndex in teamIndexes)
 					{
-						// EnemyTeamID is a comma-separated list of 1-based team numbers, converted
-						// here to 0-based indexes. Example: "1,3" sets up teams 0 and 2. A
-						// non-numeric entry throws and jumps to the fallback, but teams set up
-						// before it stay configured. So "2,x" sets up team index 1 twice.
-						int teamIndex = Convert.ToInt32(team)-1;
 						SetupAiEnemy(bIsRepeat, bIsElite, bIsLegendary, teamIndex);
 					}
 				}

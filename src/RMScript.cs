@@ -203,7 +203,7 @@ public partial class RMScript : RandomMap
                     area.SetWarnFailure(false);
                     area.SetQuest(true);
                     area.Build();
-                    base.SetQuestTargetPlaceAtCenter("Player" + i, true);
+                    base.SetQuestTargetPlaceAtCenter("Player" + (num - 1), true);
                 }
 			}
 		}

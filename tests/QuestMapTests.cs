@@ -91,6 +91,7 @@ object | Player2 | 8 | group | forced camp | Grp_Camp | 2 | true | false | None 
 	[InlineData("1,3", new[] { 3, 4 })]
 	[InlineData("", new[] { 8 })]
 	[InlineData("x", new[] { 8 })]
+	[InlineData("1,x", new[] { 8 })]
 	public void EnemyTeamIdSetsUpTheAiPlayersOfThoseTeams(string enemyTeamId, int[] enemies)
 	{
 		RMScript map = Maps.BuildFrom(Maps.ExampleText + "player | 3 | Norse | 0 | ai\nplayer | 4 | Persian | 2 | ai\n", "EnemyTeamID=" + enemyTeamId);
