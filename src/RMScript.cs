@@ -44,9 +44,9 @@ public partial class RMScript : RandomMap
 	/// keyed by name. Entries are skipped when the area is not found, the team is negative, or the
 	/// data string is empty.
 	/// </summary>
-	private RMScript.ExternalObjectSet PlaceExternalObjects(Class questTargetClass, float clusterDistance)
+	private ExternalObjectSet PlaceExternalObjects(Class questTargetClass, float clusterDistance)
 	{
-		RMScript.ExternalObjectSet result = default(RMScript.ExternalObjectSet);
+		ExternalObjectSet result = default(ExternalObjectSet);
 		result.ObjectList = new Dictionary<string, ObjectDef>();
 		result.GroupingList = new Dictionary<string, Grouping>();
 		for (int i = 0; i < base.cNumberExternalObjects; i++)
@@ -55,110 +55,95 @@ public partial class RMScript : RandomMap
 			Area area = RandomMap.FindArea(areaName);
 			if (area != null)
 			{
-				int num = RandomMap.ExternObjGetTeam(i);
-				if (num >= 0)
+				int playerID = RandomMap.ExternObjGetTeam(i);
+				if (playerID >= 0)
 				{
-					int playerID = num;
-					if (playerID >= 0)
+					string data = RandomMap.ExternObjGetData(i);
+					if (data != "")
 					{
-						string text = RandomMap.ExternObjGetData(i);
-						if (!(text == ""))
+						// Constraints stay null when the area has none registered, and nothing
+						// is added.
+						this.mQuestTargetConstraints.TryGetValue(areaName, out List<Constraint> constraints);
+						// A per-object force-to-centre wins. Otherwise the area-level setting
+						// applies, and it stays false when the area has no entry.
+						bool placeAtCenter = RandomMap.ExternObjGetForceToCenter(i);
+						if (!placeAtCenter)
 						{
-							List<Constraint> constraints = null;
-							// Constraints stay null when the area has none registered, and nothing
-							// is added.
-							this.mQuestTargetConstraints.TryGetValue(areaName, out constraints);
-							// A per-object force-to-centre wins. Otherwise the area-level setting
-							// applies, and it stays false when the area has no entry.
-							bool flag = RandomMap.ExternObjGetForceToCenter(i);
-							if (!flag)
+							this.mQuestTargetPlaceAtCenter.TryGetValue(areaName, out placeAtCenter);
+						}
+						string type = RandomMap.ExternObjGetType(i);
+						string name = RandomMap.ExternObjGetName(i);
+						if (type == "proto")
+						{
+							ObjectDef objectDef = new ObjectDef(name);
+							// Add throws on a duplicate name. The definition is recorded even
+							// when the count is zero and nothing gets placed.
+							result.ObjectList.Add(name, objectDef);
+							int count = RandomMap.ExternObjGetCount(i);
+							if (count > 0)
 							{
-								this.mQuestTargetPlaceAtCenter.TryGetValue(areaName, out flag);
-							}
-							string text2 = RandomMap.ExternObjGetType(i);
-							string text3 = RandomMap.ExternObjGetName(i);
-							if (text2 == "proto")
-							{
-								ObjectDef objectDef = new ObjectDef(text3);
-								// Add throws on a duplicate name. The definition is recorded even
-								// when the count is zero and nothing gets placed.
-								result.ObjectList.Add(text3, objectDef);
-								int count = RandomMap.ExternObjGetCount(i);
-								if (count > 0)
+								if (RandomMap.ExternObjGetUseQuestTargetIndicator(i))
 								{
-									if (RandomMap.ExternObjGetUseQuestTargetIndicator(i))
-									{
-										objectDef.SetQuestTargetIndicator("Effects\\GamePlay\\Highlight\\Highlight.xml");
-									}
-									// Class, constraints and placement are applied only when
-									// AddItem returns true.
-									if (objectDef.AddItem(text, 1, clusterDistance))
-									{
-										if (questTargetClass != null)
-										{
-											objectDef.AddToClass(questTargetClass);
-										}
-										if (constraints != null)
-										{
-											using (List<Constraint>.Enumerator enumerator = constraints.GetEnumerator())
-											{
-												while (enumerator.MoveNext())
-												{
-													Constraint current = enumerator.Current;
-													objectDef.AddConstraint(current);
-												}
-											}
-										}
-										if (flag)
-										{
-											// Centred placement uses the area location. Otherwise
-											// the objects are spread within the area.
-											objectDef.PlaceAtAreaLoc(playerID, area, count);
-										}
-										else
-										{
-											objectDef.PlaceInArea(playerID, area, count);
-										}
-									}
+									objectDef.SetQuestTargetIndicator("Effects\\GamePlay\\Highlight\\Highlight.xml");
 								}
-							}
-							else if (text2 == "group")
-							{
-								Grouping grouping = new Grouping(text3, text);
-								// Groups are allowed to place partly off the map.
-								grouping.SetGroupingPlaceOffMapOK(true);
-								// Add throws on a duplicate group name.
-								result.GroupingList.Add(text3, grouping);
-								int count2 = RandomMap.ExternObjGetCount(i);
-								if (count2 > 0)
+								// Class, constraints and placement are applied only when
+								// AddItem returns true.
+								if (objectDef.AddItem(data, 1, clusterDistance))
 								{
 									if (questTargetClass != null)
 									{
-										grouping.AddToClass(questTargetClass);
+										objectDef.AddToClass(questTargetClass);
 									}
-									GroupingRotationType groupingRotationType = RandomMap.ExternObjGetGroupingRotationType(i);
-									grouping.SetRotationType(groupingRotationType);
-									bool groupingRotateUnitOrientations = RandomMap.ExternObjGetGroupingRotateUnitOrientations(i);
-									grouping.SetRotateUnitOrientations(groupingRotateUnitOrientations);
 									if (constraints != null)
 									{
-										using (List<Constraint>.Enumerator enumerator2 = constraints.GetEnumerator())
+										foreach (Constraint constraint in constraints)
 										{
-											while (enumerator2.MoveNext())
-											{
-												Constraint current2 = enumerator2.Current;
-												grouping.AddConstraint(current2);
-											}
+											objectDef.AddConstraint(constraint);
 										}
 									}
-									if (flag)
+									if (placeAtCenter)
 									{
-										grouping.PlaceAtAreaLoc(playerID, area, count2);
+										// Centred placement uses the area location. Otherwise
+										// the objects are spread within the area.
+										objectDef.PlaceAtAreaLoc(playerID, area, count);
 									}
 									else
 									{
-										grouping.PlaceInArea(playerID, area, count2);
+										objectDef.PlaceInArea(playerID, area, count);
 									}
+								}
+							}
+						}
+						else if (type == "group")
+						{
+							Grouping grouping = new Grouping(name, data);
+							// Groups are allowed to place partly off the map.
+							grouping.SetGroupingPlaceOffMapOK(true);
+							// Add throws on a duplicate group name.
+							result.GroupingList.Add(name, grouping);
+							int count = RandomMap.ExternObjGetCount(i);
+							if (count > 0)
+							{
+								if (questTargetClass != null)
+								{
+									grouping.AddToClass(questTargetClass);
+								}
+								grouping.SetRotationType(RandomMap.ExternObjGetGroupingRotationType(i));
+								grouping.SetRotateUnitOrientations(RandomMap.ExternObjGetGroupingRotateUnitOrientations(i));
+								if (constraints != null)
+								{
+									foreach (Constraint constraint in constraints)
+									{
+										grouping.AddConstraint(constraint);
+									}
+								}
+								if (placeAtCenter)
+								{
+									grouping.PlaceAtAreaLoc(playerID, area, count);
+								}
+								else
+								{
+									grouping.PlaceInArea(playerID, area, count);
 								}
 							}
 						}
@@ -176,7 +161,7 @@ public partial class RMScript : RandomMap
 	{
 		// Area names count only the areas actually built. When players are skipped, "PlayerN" need
 		// not match player id N.
-		int num = 1;
+		int areaNumber = 1;
 		float tileFraction = RandomMap.AreaTilesToFraction(tiles);
 		for (int i = 1; i < base.cNumberPlayers; i++)
 		{
@@ -185,8 +170,8 @@ public partial class RMScript : RandomMap
 			{
                 if (!RandomMap.IsPlayerSpectator(i))
                 {
-                    Area area = new Area("Player" + num);
-                    num++;
+                    Area area = new Area("Player" + areaNumber);
+                    areaNumber++;
                     area.SetAsPlayersArea(i);
                     // Minimum and maximum size are equal, so every start area has the same tile
                     // count.
@@ -203,7 +188,7 @@ public partial class RMScript : RandomMap
                     area.SetWarnFailure(false);
                     area.SetQuest(true);
                     area.Build();
-                    base.SetQuestTargetPlaceAtCenter("Player" + (num - 1), true);
+                    base.SetQuestTargetPlaceAtCenter("Player" + (areaNumber - 1), true);
                 }
 			}
 		}
