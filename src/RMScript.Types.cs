@@ -1,11 +1,13 @@
+using System.Collections.Generic;
+
 public partial class RMScript : RandomMap {
     /// <summary>
     /// Stores the two dictionaries it is given, not copies of them.
     /// </summary>
     private struct ExternalObjectSet {
-        public System.Collections.Generic.Dictionary<string, ObjectDef> ObjectList;
-        public System.Collections.Generic.Dictionary<string, Grouping> GroupingList;
-        public ExternalObjectSet(System.Collections.Generic.Dictionary<string, ObjectDef> ObjectDefIDList, System.Collections.Generic.Dictionary<string, Grouping> GroupingIDList) {
+        public Dictionary<string, ObjectDef> ObjectList;
+        public Dictionary<string, Grouping> GroupingList;
+        public ExternalObjectSet(Dictionary<string, ObjectDef> ObjectDefIDList, Dictionary<string, Grouping> GroupingIDList) {
             ObjectList = ObjectDefIDList;
             GroupingList = GroupingIDList;
         }
@@ -14,10 +16,10 @@ public partial class RMScript : RandomMap {
     /// A struct that holds list references, so copies of it share the same four lists.
     /// </summary>
     public struct AnimalCollective {
-        public System.Collections.Generic.List<RMScript.AnimalCollective.AnimalData> Predators;
-        public System.Collections.Generic.List<RMScript.AnimalCollective.AnimalData> Dangerous;
-        public System.Collections.Generic.List<RMScript.AnimalCollective.AnimalData> Herdables;
-        public System.Collections.Generic.List<RMScript.AnimalCollective.AnimalData> Huntables;
+        public List<AnimalData> Predators;
+        public List<AnimalData> Dangerous;
+        public List<AnimalData> Herdables;
+        public List<AnimalData> Huntables;
         /// <summary>
         /// Retries random draws until it hits an entry whose ExcludeList does not contain
         /// regionName, so the pick is uniform among the allowed entries. The only exit is a match.
@@ -25,9 +27,9 @@ public partial class RMScript : RandomMap {
         /// empty list throws on the indexer, and a list where every entry excludes the region never
         /// returns.
         /// </summary>
-        public RMScript.AnimalCollective.AnimalData GetRandomAnimalData(System.Collections.Generic.List<RMScript.AnimalCollective.AnimalData> dataList, string regionName) {
+        public AnimalData GetRandomAnimalData(List<AnimalData> dataList, string regionName) {
             bool found = false;
-            RMScript.AnimalCollective.AnimalData result = default(RMScript.AnimalCollective.AnimalData);
+            AnimalData result = default(AnimalData);
             while (!found) {
                 int index = RandomMap.RandInt(0, dataList.Count - 1);
                 result = dataList[index];
@@ -44,11 +46,11 @@ public partial class RMScript : RandomMap {
         public struct AnimalData {
             public string Protounit;
             public int SuggestedNumber;
-            public System.Collections.Generic.List<string> ExcludeList;
+            public List<string> ExcludeList;
         }
     }
     public class HuntingArea {
-        private System.Collections.Generic.List<RMScript.HuntingArea.ObjectInfo> Decorations = new System.Collections.Generic.List<RMScript.HuntingArea.ObjectInfo>();
+        private List<ObjectInfo> Decorations = new List<ObjectInfo>();
         public Area MainArea;
         public ObjectDef Animals;
         public int NumAnimals;
@@ -91,7 +93,7 @@ public partial class RMScript : RandomMap {
             public int Count;
         }
         public void AddInsideDecoration(string decorationType, int count) {
-            RMScript.HuntingArea.ObjectInfo info = new RMScript.HuntingArea.ObjectInfo();
+            ObjectInfo info = new ObjectInfo();
             info.Def = new ObjectDef("hunting area inside def " + Counter + "-" + Decorations.Count);
             info.Count = count;
             info.Def.AddItem(decorationType, 1, 1f);
@@ -105,7 +107,7 @@ public partial class RMScript : RandomMap {
         /// constraint instead of the edge one.
         /// </summary>
         public void AddEdgeDecoration(string decorationType, int count) {
-            RMScript.HuntingArea.ObjectInfo info = new RMScript.HuntingArea.ObjectInfo();
+            ObjectInfo info = new ObjectInfo();
             info.Def = new ObjectDef("hunting area edge def " + Counter + "-" + Decorations.Count);
             info.Count = count;
             info.Def.AddItem(decorationType, 1, 1f);
@@ -123,13 +125,13 @@ public partial class RMScript : RandomMap {
             bool built = MainArea.Build();
             // NumAnimals stays 0 unless a subclass or the caller sets it before Place.
             Animals.PlaceInArea(0, MainArea, NumAnimals);
-            foreach (RMScript.HuntingArea.ObjectInfo decoration in Decorations) {
+            foreach (ObjectInfo decoration in Decorations) {
                 decoration.Def.PlaceInArea(0, MainArea, decoration.Count);
             }
             return built;
         }
     }
-    public class DeerHuntingArea : RMScript.HuntingArea {
+    public class DeerHuntingArea : HuntingArea {
         /// <summary>
         /// The base texture passed here is always replaced, because every branch below sets its own
         /// terrain type. Region names are matched without regard to case, and any name not listed
@@ -203,7 +205,7 @@ public partial class RMScript : RandomMap {
             }
         }
     }
-    public class GenericHuntingArea : RMScript.HuntingArea {
+    public class GenericHuntingArea : HuntingArea {
         /// <summary>
         /// Uses the same region table as DeerHuntingArea but has no Indian Marsh or Indian Rocky
         /// branch, so those regions get the Greek fallback here. A change to one table does not
@@ -304,12 +306,12 @@ public partial class RMScript : RandomMap {
         public string UnitType;
         public int ChampionTech;
         public int MinAge;
-        public RMScript.FactorySubType SubType;
+        public FactorySubType SubType;
         public bool IsAdvisor;
-        public RMScript.UnitClassType UnitClass;
-        public RMScript.UnitRoleType UnitRole;
-        public RMScript.UnitAttackInfo Attack;
-        public UnitTechInfo(string strUnitType, int nChampionTech, int nMinAge, RMScript.FactorySubType nSubType, bool bIsAdvisor, RMScript.UnitClassType nClass, RMScript.UnitRoleType nRole, RMScript.UnitAttackInfo nUnitAttackInfo) {
+        public UnitClassType UnitClass;
+        public UnitRoleType UnitRole;
+        public UnitAttackInfo Attack;
+        public UnitTechInfo(string strUnitType, int nChampionTech, int nMinAge, FactorySubType nSubType, bool bIsAdvisor, UnitClassType nClass, UnitRoleType nRole, UnitAttackInfo nUnitAttackInfo) {
             UnitType = strUnitType;
             ChampionTech = nChampionTech;
             MinAge = nMinAge;
@@ -323,9 +325,9 @@ public partial class RMScript : RandomMap {
     public struct FactoryTechInfo {
         public string FactoryType;
         public int MinAge;
-        public RMScript.FactorySubType SubType;
-        public RMScript.FactorySubType UnitProductionType;
-        public FactoryTechInfo(string strFactoryType, int nMinAge, RMScript.FactorySubType nSubType, RMScript.FactorySubType nUnitProductionType) {
+        public FactorySubType SubType;
+        public FactorySubType UnitProductionType;
+        public FactoryTechInfo(string strFactoryType, int nMinAge, FactorySubType nSubType, FactorySubType nUnitProductionType) {
             FactoryType = strFactoryType;
             MinAge = nMinAge;
             SubType = nSubType;
@@ -336,9 +338,9 @@ public partial class RMScript : RandomMap {
         public string BuildingType;
         public int TechID;
         public int MinAge;
-        public RMScript.MiscTechType TechType;
+        public MiscTechType TechType;
         public bool IsAutoGranted;
-        public MiscTechInfo(string strBuildingType, int nTechID, int nMinAge, RMScript.MiscTechType nTechType, bool bIsAutoGranted) {
+        public MiscTechInfo(string strBuildingType, int nTechID, int nMinAge, MiscTechType nTechType, bool bIsAutoGranted) {
             BuildingType = strBuildingType;
             TechID = nTechID;
             MinAge = nMinAge;
@@ -415,14 +417,14 @@ public partial class RMScript : RandomMap {
     /// field order.
     /// </summary>
     public struct WaveDataSet {
-        public readonly System.Collections.Generic.List<string> SpawnLocList;
-        public readonly System.Collections.Generic.List<string> TargetLocList;
+        public readonly List<string> SpawnLocList;
+        public readonly List<string> TargetLocList;
         public readonly float GroupInterval;
         public readonly int GroupCount;
-        public readonly System.Collections.Generic.List<RMScript.UnitDataSet> UnitData;
+        public readonly List<UnitDataSet> UnitData;
         public readonly float StartAt;
         public readonly int Player;
-        public WaveDataSet(float startAt, int player, System.Collections.Generic.List<RMScript.UnitDataSet> unitData, int groupCount, float groupInterval, System.Collections.Generic.List<string> spawnLocList, System.Collections.Generic.List<string> targetLocList) {
+        public WaveDataSet(float startAt, int player, List<UnitDataSet> unitData, int groupCount, float groupInterval, List<string> spawnLocList, List<string> targetLocList) {
             StartAt = startAt;
             Player = player;
             GroupCount = groupCount;
@@ -548,7 +550,7 @@ public partial class RMScript : RandomMap {
         XPRate = 68,
     }
     public struct RandomInfo {
-        public RMScript.FactorySubType ThisFactory;
+        public FactorySubType ThisFactory;
         public int MinAge;
         public int MaxAge;
     }
@@ -575,9 +577,9 @@ public partial class RMScript : RandomMap {
         public int SuggestedHerdableNum;
         public int SuggestedHuntableNum;
         public string BirdType;
-        public System.Collections.Generic.List<string> LightingSets;
+        public List<string> LightingSets;
         public bool AllowedInPvP;
-        public RMScript.TerrainPickerRegionType RegionType;
+        public TerrainPickerRegionType RegionType;
         public bool PlaceHerdablesInSkirmish;
     }
     public enum TerrainPickerRegionType : int {

@@ -4,7 +4,7 @@ public partial class RMScript : RandomMap
 {
 	private bool isMapSkirmish;
 	private bool isTerrainPickerInitalized;
-	private RMScript.TerrainData selectedData;
+	private TerrainData selectedData;
 	private string region;
 	private string questMapSize;
 	private int m_NextNuggetIndex;
@@ -16,8 +16,8 @@ public partial class RMScript : RandomMap
 	private static string[] m_CivNameArray;
 	private static Dictionary<string, int> m_COMMON_UNITS;
 	private static Dictionary<string, int>[] m_CUSTOM_UNITS;
-	private static List<RMScript.FactoryTechInfo>[] m_MILITARY_FACTORIES;
-	private static List<RMScript.UnitTechInfo>[] m_MILITARY_UNITS;
+	private static List<FactoryTechInfo>[] m_MILITARY_FACTORIES;
+	private static List<UnitTechInfo>[] m_MILITARY_UNITS;
 	private static string[,] m_SKIRMISH_GUARD_UNITS;
 	private static string[] m_SKIRMISH_HIGH_RESOURCES_UNIT;
 	private static string[] m_CONVERTING_PRIEST_UNITS;
@@ -26,9 +26,9 @@ public partial class RMScript : RandomMap
 	private static string[] m_CUSTOM_SIEGE_UNIT;
 	private static List<Dictionary<string, int>> m_NODE_CAPTURE_UNITS;
 	private static string[] m_WALL_UNITS;
-	private static List<RMScript.MiscTechInfo>[] m_MISC_TECH;
+	private static List<MiscTechInfo>[] m_MISC_TECH;
 	private static Dictionary<string, List<int>> dAdvisorList;
-	private static List<RMScript.MilestoneTechInfo>[] m_MILESTONE_TECH;
+	private static List<MilestoneTechInfo>[] m_MILESTONE_TECH;
 	private bool _gtInitComplete;
 	private bool _gtPreInitComplete;
 	private bool m_MaxTroopCountSet;
