@@ -32,34 +32,30 @@ public partial class RMScript : RandomMap
                     else if (bIsElite || bIsLegendary)
                     {
                         CreateTrigger("p" + i + "setWallsAndTowersToAge4", true, true);
-                        for (int j = 1; j <= 4; j++)
+                        for (int age = 1; age <= 4; age++)
                         {
-                            TriggerEffect_SetTechStatus(i, UtilsCH_GetMiscTechByTypeAndAge(i, MiscTechType.TechWAL, j), 2);
-                            TriggerEffect_SetTechStatus(i, UtilsCH_GetMiscTechByTypeAndAge(i, MiscTechType.TechTOW, j), 2);
+                            TriggerEffect_SetTechStatus(i, UtilsCH_GetMiscTechByTypeAndAge(i, MiscTechType.TechWAL, age), 2);
+                            TriggerEffect_SetTechStatus(i, UtilsCH_GetMiscTechByTypeAndAge(i, MiscTechType.TechTOW, age), 2);
                         }
                     }
 
                     if (upgradeTech)
                     {
-                        float num = 480f;
-                        float num2 = 900f;
-                        float num3 = 1200f;
-                        float num4 = 1800f;
+                        float age1Time = 480f;
+                        float age2Time = 900f;
+                        float age3Time = 1200f;
+                        float age4Time = 1800f;
                         if (bIsLegendary)
                         {
-                            num = 240f;
-                            num2 = 450f;
-                            num3 = 600f;
-                            num4 = 900f;
+                            age1Time = 240f;
+                            age2Time = 450f;
+                            age3Time = 600f;
+                            age4Time = 900f;
                         }
-                        TechLevelSet profile = new TechLevelSet(1);
-                        TechLevelSet profile2 = new TechLevelSet(2);
-                        TechLevelSet profile3 = new TechLevelSet(3);
-                        TechLevelSet profile4 = new TechLevelSet(4);
-                        UtilsCH_UpgradeTech(i, profile, num, true);
-                        UtilsCH_UpgradeTech(i, profile2, num2, true);
-                        UtilsCH_UpgradeTech(i, profile3, num3, true);
-                        UtilsCH_UpgradeTech(i, profile4, num4, true);
+                        UtilsCH_UpgradeTech(i, new TechLevelSet(1), age1Time, true);
+                        UtilsCH_UpgradeTech(i, new TechLevelSet(2), age2Time, true);
+                        UtilsCH_UpgradeTech(i, new TechLevelSet(3), age3Time, true);
+                        UtilsCH_UpgradeTech(i, new TechLevelSet(4), age4Time, true);
                     }
                 }
             }
@@ -90,8 +86,7 @@ public partial class RMScript : RandomMap
     {
         if (upgradeTech)
         {
-            TechLevelSet ageLevel = new TechLevelSet(age);
-            UtilsCH_UpgradeTech(playerId, ageLevel, 0f);
+            UtilsCH_UpgradeTech(playerId, new TechLevelSet(age), 0f);
         }
         if (age < 1)
         {
@@ -121,47 +116,45 @@ public partial class RMScript : RandomMap
             nMinAge = nMaxAge;
         }
         string playerCiv = GetPlayerCiv(playerId);
-        int num = Array.LastIndexOf<string>(m_CivNameArray, playerCiv);
-        if (num < 0)
+        int civ = Array.LastIndexOf(m_CivNameArray, playerCiv);
+        if (civ < 0)
         {
             Info("UtilsCH Core_GetCivUnitBySubType: Invalid CivArrayIndex... Forcing to Value 0");
-            num = 0;
+            civ = 0;
         }
-        string text = "INVALID";
-        if (m_MILITARY_UNITS[num] == null)
+        string unitType = "INVALID";
+        if (m_MILITARY_UNITS[civ] == null)
         {
-            Info("UtilsCH Core_GetCivUnitBySubType: m_MILITARY_UNITS has no valid entry for CivArrayIndex[" + num + "]");
-            return text;
+            Info("UtilsCH Core_GetCivUnitBySubType: m_MILITARY_UNITS has no valid entry for CivArrayIndex[" + civ + "]");
+            return unitType;
         }
-        if (m_MILITARY_FACTORIES[num] == null)
+        if (m_MILITARY_FACTORIES[civ] == null)
         {
-            Info("UtilsCH Core_GetCivUnitBySubType: m_MILITARY_FACTORIES has no valid entry for CivArrayIndex[" + num + "]");
-            return text;
+            Info("UtilsCH Core_GetCivUnitBySubType: m_MILITARY_FACTORIES has no valid entry for CivArrayIndex[" + civ + "]");
+            return unitType;
         }
-        List<string> list = new List<string>();
-        FactorySubType unitProductionType = m_MILITARY_FACTORIES[num][(int)subType].UnitProductionType;
-        foreach (UnitTechInfo unitTechInfo in m_MILITARY_UNITS[num])
+        List<string> units = new List<string>();
+        FactorySubType unitProductionType = m_MILITARY_FACTORIES[civ][(int)subType].UnitProductionType;
+        foreach (UnitTechInfo unitTechInfo in m_MILITARY_UNITS[civ])
             if (unitTechInfo.SubType == unitProductionType && !unitTechInfo.IsAdvisor && unitTechInfo.MinAge >= nMinAge && unitTechInfo.MinAge <= nMaxAge)
             {
-                string item = m_CivPrefixArray[num] + unitTechInfo.UnitType;
-                list.Add(item);
+                units.Add(m_CivPrefixArray[civ] + unitTechInfo.UnitType);
             }
 
-        int count = list.Count;
-        if (count > 0)
+        if (units.Count > 0)
         {
-            text = list[RandInt(0, count - 1)];
+            unitType = units[RandInt(0, units.Count - 1)];
         }
         else if (nMinAge == nMaxAge && nMinAge > 1)
         {
-            text = Core_GetCivUnitBySubType(playerId, subType, nMinAge - 1, nMinAge - 1);
+            unitType = Core_GetCivUnitBySubType(playerId, subType, nMinAge - 1, nMinAge - 1);
         }
         else if (nMinAge != 1 || nMaxAge != 4)
         {
-            text = Core_GetCivUnitBySubType(playerId, subType, 1, 4);
+            unitType = Core_GetCivUnitBySubType(playerId, subType, 1, 4);
         }
-        Info("UtilsCH Core_GetCivUnitBySubType: CIV[" + playerCiv + "]SubType[" + unitProductionType + "] UnitType[" + text + "]");
-        return text;
+        Info("UtilsCH Core_GetCivUnitBySubType: CIV[" + playerCiv + "]SubType[" + unitProductionType + "] UnitType[" + unitType + "]");
+        return unitType;
     }
 
     public string GetRandomUnit(int playerId, List<RandomInfo> randomList)
@@ -171,14 +164,14 @@ public partial class RMScript : RandomMap
             throw new Exception("Invalid randomList");
         }
 
-        List<string> spawnedUnits = new List<string>();
+        List<string> units = new List<string>();
 
         foreach (var info in randomList)
         {
             string unit = Core_GetCivUnitBySubTypeNoAdvisors(playerId, info.ThisFactory, info.MinAge, info.MaxAge);
-            spawnedUnits.Add(unit);
+            units.Add(unit);
         }
-        return spawnedUnits[RandInt(0, spawnedUnits.Count - 1)];
+        return units[RandInt(0, units.Count - 1)];
     }
     public string GetRandomUnit(int playerId, int minAge, int maxAge, List<FactorySubType> factorySubTypes)
     {
@@ -187,14 +180,14 @@ public partial class RMScript : RandomMap
             throw new Exception("Invalid factorySubTypes");
         }
 
-        List<string> spawnedUnits = new List<string>();
+        List<string> units = new List<string>();
 
         foreach (var factorySubType in factorySubTypes)
         {
             string unit = Core_GetCivUnitBySubTypeNoAdvisors(playerId, factorySubType, minAge, maxAge);
-            spawnedUnits.Add(unit);
+            units.Add(unit);
         }
-        return spawnedUnits[RandInt(0, spawnedUnits.Count - 1)];
+        return units[RandInt(0, units.Count - 1)];
     }
 
     public string GetRandomUnit(int playerId, int minAge, int maxAge, bool alsoSiege)
