@@ -534,22 +534,22 @@ public partial class RMScript : RandomMap
         {
             ObjectDef villagersDef = new ObjectDef("starting villagers");
             villagersDef.AddItem(UtilsCH_GetVillager(_mainPlayerId), 17, 7f);
-            villagersDef.SetMinDistance(00f);
-            villagersDef.SetMaxDistance(00f);
+            villagersDef.SetMinDistance(0f);
+            villagersDef.SetMaxDistance(0f);
             villagersDef.PlaceAtLoc(_mainPlayerId, PlayerLocXFraction(_mainPlayerId), PlayerLocZFraction(_mainPlayerId), 1);
 
             ObjectDef villagersDef2 = new ObjectDef("starting villagers2");
             villagersDef2.AddItem(UtilsCH_GetVillager(_coopPlayerId), 17, 7f);
-            villagersDef2.SetMinDistance(00f);
-            villagersDef2.SetMaxDistance(00f);
+            villagersDef2.SetMinDistance(0f);
+            villagersDef2.SetMaxDistance(0f);
             villagersDef2.PlaceAtLoc(_coopPlayerId, PlayerLocXFraction(_coopPlayerId), PlayerLocZFraction(_coopPlayerId), 1);
         }
         else
         {
             ObjectDef villagersDef = new ObjectDef("starting villagers");
             villagersDef.AddItem(UtilsCH_GetVillager(_mainPlayerId), 25, 9f);
-            villagersDef.SetMinDistance(00.0f);
-            villagersDef.SetMaxDistance(00.0f);
+            villagersDef.SetMinDistance(0.0f);
+            villagersDef.SetMaxDistance(0.0f);
             villagersDef.PlaceAtLoc(_mainPlayerId, PlayerLocXFraction(_mainPlayerId), PlayerLocZFraction(_mainPlayerId), 1);
         }
         //PLACE STARTING UNITS

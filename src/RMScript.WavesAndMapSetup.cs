@@ -308,7 +308,7 @@ public partial class RMScript : RandomMap{
 		// map lighting step is skipped.
 		if (VariableGet("UseDayNigthCycle", false))
 		{
-			SetDayNigthCycle(bIsRepeat);
+			SetDayNightCycle(bIsRepeat);
 		} else {
 			SetMapLighting(bIsRepeat);
 		}
@@ -426,7 +426,7 @@ public partial class RMScript : RandomMap{
 		}
 	}
 
-	void SetDayNigthCycle(bool bIsRepeat)
+	void SetDayNightCycle(bool bIsRepeat)
 	{
 		// A first run always starts the cycle at time of day 1. Repeat runs pick a random start.
 		int Tod = (bIsRepeat)? RandInt(1, 4) : 1;
