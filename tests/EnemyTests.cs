@@ -32,9 +32,9 @@ public class EnemyTests
 
 		var softened = map.Named("UtilsCT_ModifyUnitDPS_P8").Where(t => t.Conditions.Count == 0).ToList();
 		Assert.All(softened[0].Effects, e => Assert.Contains(e.Args[1], new[] { "Gr_Inf_Spearman", "Gr_Inf_Swordsman", "Gr_Cav_Horseman", "Gr_Sie_Ram" }));
-		Assert.Equal(new[] { 32, 33, 34 }, softened[0].Effects.Select(e => (int)e.Args[2]).Distinct());
+		Assert.Equal(Enumerable.Range((int)RMScript.ModifyProtoUnitFields.HandAttackHack, 3), softened[0].Effects.Select(e => (int)e.Args[2]).Distinct());
 		Assert.Contains(softened[1].Effects, e => (string)e.Args[1] == "Gr_Arc_Archer");
-		Assert.Equal(new[] { 35, 36, 37 }, softened[1].Effects.Select(e => (int)e.Args[2]).Distinct());
+		Assert.Equal(Enumerable.Range((int)RMScript.ModifyProtoUnitFields.RangedAttackHack, 3), softened[1].Effects.Select(e => (int)e.Args[2]).Distinct());
 	}
 
 	[Fact]
